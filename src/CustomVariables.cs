@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+
+/// <summary>
+/// Serializable so the name-value pair shows and saves in the Inspector when a component holds it.
+/// </summary>
+[System.Serializable]
+public class CustomVariables
+{
+    public string name;
+    public float value;
+}
