@@ -27,10 +27,12 @@ public class TestAds : MonoBehaviour
         // succeeded.
         loadingPanel.SetActive(true);
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.AddOnLoadListener(OnLoad);
     }
     void OnDisable()
     {
         GBNHZinit.RemoveOnLoadListener(OnAdsLoad);
+        LANRIDORCloud.RemoveOnLoadListener(OnLoad);
     }
 
     private void OnAdsLoad(bool ok)

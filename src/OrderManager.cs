@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OrderManager : MonoBehaviour
+{
+    [SerializeField] bool freeMode;
+
+    public bool isFreeMode()
+    {
+        return freeMode;
+    }
+}
