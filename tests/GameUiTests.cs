@@ -60,6 +60,11 @@ public class GameUiTests : SceneTest
         Assert.Equal("Your real income: 160 coins", Text("Total"));
         Click("WinLosePanel", "Initialize", "@OrderManager", "0", "0", "0", "0", "0", "0", "0");
         Assert.Equal("Lose", Text("Title"));
+        typeof(OrderManager).GetField("freeMode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(Get<OrderManager>("OrderManager"), true);
+        Click("WinLosePanel", "Initialize", "@OrderManager", "2", "0", "0", "0", "0", "0", "0");
+        Assert.Equal("\tWell done!", Text("Title"));
+        Click("WinLosePanel", "Initialize", "@OrderManager", "1", "0", "0", "0", "0", "0", "0");
+        Assert.Equal("You could did it better", Text("Title"));
     }
 
     [Fact]

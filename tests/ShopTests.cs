@@ -41,6 +41,11 @@ public class ShopTests : SceneTest
         Assert.True(Shop.items[1].isBought);
         Assert.Equal(1, PlayerPrefs.GetInt("selectedItem"));
         Assert.Contains("Buy Item: skin Red chef", LANRIDORFlurry.Instance.events);
+        PlayerPrefs.path = PlayerPrefs.path;
+        Load("Menu");
+        OpenShop();
+        Assert.True(Shop.items[2].isBought);
+        Assert.Equal(50, Money);
     }
 
     [Fact]
