@@ -311,7 +311,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             Time.unscaledTime += step;
             foreach (var d in delayed.Where(d => d.time <= Time.time).ToList()) { delayed.Remove(d); Object.Destroy(d.obj); }
-            var live = Live().ToList();
+            var live = objects.ToList().SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>().ToList();
             foreach (var mb in live.Where(m => !m.started && Runs(m))) { mb.started = true; Call(mb, "Start"); }
             foreach (var mb in live.Where(Runs)) Call(mb, "Update");
             keyDown = KeyCode.None;
@@ -321,11 +321,6 @@ namespace UnityEngine
         public static void Wait(float seconds, float step = 0.1f)
         {
             for (float t = 0; t < seconds - 0.0001f; t += step) Frame(step);
-        }
-
-        internal static IEnumerable<MonoBehaviour> Live()
-        {
-            return objects.ToList().SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>();
         }
 
         static bool Runs(MonoBehaviour mb) { return !mb.destroyed && mb.enabledNow && mb.gameObject.activeInHierarchy; }
@@ -369,7 +364,7 @@ namespace UnityEngine
             loading = true;
             try { build(); }
             finally { loading = false; }
-            Awaken(objects.Skip(first).ToList().SelectMany(g => g.components).OfType<MonoBehaviour>());
+            Awaken(objects.Skip(first));
         }
     }
 
