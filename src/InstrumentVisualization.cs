@@ -25,6 +25,11 @@ public class InstrumentVisualization : MonoBehaviour
     {
         Destroy(shownItems[index]);
         shownItems.RemoveAt(index);
+        // Показанные после убранного сдвигаются на точку ниже, к индексу своего слота
+        for (var i = index; i < shownItems.Count; i++)
+        {
+            shownItems[i].transform.SetParent(slotPoints[i], false);
+        }
     }
 
     // Показанное приводится к списку слотов: с первого расхождения всё убирается и ставится заново

@@ -126,9 +126,12 @@ public class KitchenTests : SceneTest
         Click("Player", "UseButton");
         Assert.Equal("sliced_tomato", Held());
         Use("Pan");
+        Hold("sliced_meat");
+        Use("Pan");
         Click("PanCanvas", "TakeIngridient", "0");
         Assert.Equal("sliced_tomato", Held());
-        Assert.Equal(new[] { "empty", "empty" }, Slots("Pan"));
+        Assert.Equal(new[] { "sliced_meat", "empty" }, Slots("Pan"));
+        Assert.Equal("sliced_meat", Find("Pan/Look/0").transform.GetChild(0).GetComponent<Ingridient>()._name);
     }
 
     [Fact]
