@@ -44,7 +44,7 @@ public class BalanceLoader : MonoBehaviour
         public string name;
         public int cost;
     }
-    private void Awake() {
+    private void OnEnable() {
         GBNHZinit.AddOnLoadListener(OnLoadEnded);
     }
 
@@ -82,8 +82,7 @@ public class BalanceLoader : MonoBehaviour
 
 
     /// <summary>
-    /// The listener is removed on disable, yet Awake adds it only once, so a re-enabled object no
-    /// longer receives load results.
+    /// The listener is removed on disable and added again on enable.
     /// </summary>
     private void OnDisable() {
         GBNHZinit.RemoveOnLoadListener(OnLoadEnded);

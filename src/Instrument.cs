@@ -426,9 +426,9 @@ public class Instrument : Ingridient, IUsable
             Managers.AudioManager.PlaySound(endWorkSound);
         }
 
-        // For a tool that can burn, the visualization keeps its working state until burning or
-        // removal ends it.
-        if(!canBurn && visualization != null)
+        // For a tool whose result stays in it to burn, the visualization keeps its working state
+        // until burning or removal ends it.
+        if((!canBurn || resultWillReturnToHands) && visualization != null)
         {
             visualization.EndWork();
         }
@@ -479,9 +479,10 @@ public class Instrument : Ingridient, IUsable
             PlayerController.Instance.BlockControl(false);
         }
         timer = -1f;
-        // The bar is set to full, and a tool that can burn keeps it shown as the burn indicator.
+        // The bar is set to full, and a tool whose result can burn in it keeps it shown as the
+        // burn indicator.
         instrumentCanvas.ChangeProgressBar(1f, 1f);
-        if(!canBurn)
+        if(!canBurn || resultWillReturnToHands)
             instrumentCanvas.TurnOffProgressBar();
         UpdateCanvas();
     }

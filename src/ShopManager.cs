@@ -100,13 +100,13 @@ public class ShopManager : MonoBehaviour {
                GameObject rc = Instantiate(receipeSlot, recipePanel, false); 
 			//берём скрипт слота-кнопки
                receipts[i].slot = rc.GetComponent<ReceiptSlot>(); 
+               receipts[i].slot.id = i;
                //вытягиваем данные из БД и раскидываем по локальным переменным
                if(BalanceLoader.data.TryGetValue(receipts[i].work_name, out BalanceLoader.ItemData readData)){
 			//  предполагается что в БД все данные тетрадей хранятся с порядком в очереди структуры
 				receipts[i].nameInShop = readData.officialName;
                    receipts[i].cost = readData.costInShop;
                    receipts[i].rewardForCook = readData.reward;
-                   receipts[i].slot.id = i;
                };
        }
 	  // 2. апгрейды
@@ -209,7 +209,7 @@ public class ShopManager : MonoBehaviour {
 		// попытка купить макс уровень улучшения
 		if(nextLevel == this.upgradeBars[id].upgradePrices.Length)
 		{
-			nextLevel = this.upgradeBars[id].curLvl;
+			return;
 		}
 		// попытка купить последний уровень улучшения
 		if (nextLevel > maximumUpgradeLvl)

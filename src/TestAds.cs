@@ -23,8 +23,8 @@ public class TestAds : MonoBehaviour
     
     void OnEnable()
     {
-        // The panel stays up until OnAdsLoad runs, and it closes whether or not the load
-        // succeeded.
+        // The panel stays up until both OnAdsLoad and OnLoad have run, and it closes whether or
+        // not the loads succeeded.
         loadingPanel.SetActive(true);
         GBNHZinit.AddOnLoadListener(OnAdsLoad);
         LANRIDORCloud.AddOnLoadListener(OnLoad);
@@ -39,7 +39,8 @@ public class TestAds : MonoBehaviour
     {
         charText.text += ok ? "Загружены данные по Crosspromo и Youtube\n" : "Не загружены данные по Crosspromo и Youtube\n";
         adsLoaded = true;
-        loadingPanel.SetActive(false);
+        if (balanceLoaded)
+            loadingPanel.SetActive(false);
     }
     void OnLoad(string id, bool succsess)
     {

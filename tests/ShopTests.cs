@@ -113,6 +113,13 @@ public class ShopTests : SceneTest
         Assert.True(Shop.receipts[2].isBought);
         Assert.Equal(1, PlayerPrefs.GetInt("receipt2"));
         Assert.Equal(300, Money);
+        // A book missing from the balance data: its slot still gives that book.
+        BalanceLoader.data.Remove("book_grill");
+        Load("Menu");
+        OpenShop();
+        Click("Shop/RecipePanel/1", "BuyReceipt", "true");
+        Assert.Equal(1, PlayerPrefs.GetInt("receipt1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("receipt0"));
     }
 
     [Fact]
@@ -130,6 +137,13 @@ public class ShopTests : SceneTest
         Assert.False(Active("StarsUpgrade/UpgradeButton"));
         Assert.False(Active("StarsUpgrade/Cost"));
         Assert.True(Active("TimeUpgrade/UpgradeButton"));
+        // A maximum past the last price: the button shows, yet there is no level left to buy.
+        typeof(ShopManager).GetField("maximumUpgradeLvl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Shop, 11);
+        Click("Shop", "RefreshGallery");
+        Assert.True(Active("StarsUpgrade/UpgradeButton"));
+        Click("Shop", "UpgradeLevelUp", "0");
+        Assert.Equal(100000 - 2700, Money);
+        Assert.Equal(10, PlayerPrefs.GetInt("Upgrade0"));
     }
 
     [Fact]
