@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
-using System;
-using UnityStandardAssets.CrossPlatformInput;
 using UnityEngine.SceneManagement;
 
 /// <summary>

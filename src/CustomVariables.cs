@@ -1,7 +1,3 @@
-using UnityEngine;
-using UnityEngine.Events;
-
-
 /// <summary>
 /// Serializable so the name-value pair shows and saves in the Inspector when a component holds it.
 /// </summary>

@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// String constants used as event names.
 /// </summary>

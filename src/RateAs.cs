@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.CrossPlatformInput;
-using UnityEngine.UI;
-using System;
 using UnityEngine.SceneManagement;
 
 /// <summary>

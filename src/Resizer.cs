@@ -1,7 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.CrossPlatformInput;
-using GURLs;
-using UnityEngine.UI;
 
 
 /// <summary>

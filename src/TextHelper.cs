@@ -1,6 +1,3 @@
-using UnityEngine;
-using UnityEngine.UI;
-
 /// <summary>
 /// Values are numbered by position, so inserting one renumbers all that follow.
 /// </summary>

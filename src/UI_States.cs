@@ -1,5 +1,3 @@
-using UnityEngine;
-using UnityEngine.UI;
 /// <summary> interface for GameScreen states </summary>
 public interface UI_States{
     void OpenShop();

@@ -1,7 +1,3 @@
-using System.Linq;
-
- 
-
 namespace Adman
 {
     /// <summary>

@@ -1,7 +1,3 @@
-using Managers;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
-
 namespace FyberPlugin
 {
 	/// <summary>
