@@ -48,7 +48,7 @@ public class BalanceLoader : MonoBehaviour
         GBNHZinit.AddOnLoadListener(OnLoadEnded);
     }
 
-    private void OnLoadEnded(bool obj) {
+    private void OnLoadEnded(bool ok) {
         // The tables are static and survive scene loads; this check keeps a second instance from
         // filling them twice.
         if (data.Count == 0)
@@ -59,23 +59,23 @@ public class BalanceLoader : MonoBehaviour
     /// Dictionary.Add throws on a duplicate key, so work_name, paramName, level and name must be
     /// unique within their sheet.
     /// </summary>
-    void OnBookLoaded(string b, bool success)
+    void OnBookLoaded(string id, bool success)
     {
         // The success flag is not read; the sheets are read either way.
-        ItemData[] sdata = LANRIDORCloud.ReadSheet<ItemData>(b, "Items");
+        ItemData[] sdata = LANRIDORCloud.ReadSheet<ItemData>(id, "Items");
         for (int i = 0; i < sdata.Length; i++)
             data.Add(sdata[i].work_name, sdata[i]);
 
-        Config[] configs = LANRIDORCloud.ReadSheet<Config>(b, "Configs");
+        Config[] configs = LANRIDORCloud.ReadSheet<Config>(id, "Configs");
 
         for (int i = 0; i < configs.Length; i++)
             config.Add(configs[i].paramName, configs[i]);
 
-        Upgrade[] sUpgrades = LANRIDORCloud.ReadSheet<Upgrade>(b, "Upgrades");
+        Upgrade[] sUpgrades = LANRIDORCloud.ReadSheet<Upgrade>(id, "Upgrades");
         for (int i = 0; i < sUpgrades.Length; i++)
             upgrades.Add(sUpgrades[i].level, sUpgrades[i]);
 
-        Skin[] sSkins = LANRIDORCloud.ReadSheet<Skin>(b, "Shop");
+        Skin[] sSkins = LANRIDORCloud.ReadSheet<Skin>(id, "Shop");
         for (int i = 0; i < sSkins.Length; i++)
             skins.Add(sSkins[i].name, sSkins[i]);
     }

@@ -23,11 +23,11 @@ public class FlurryEvents : MonoBehaviour
 		}
 	}
 
-	public void StringEvent(string s)
+	public void StringEvent(string eventName)
 	{
-		LANRIDORFlurry.Instance.pSetEventStr(s);
+		LANRIDORFlurry.Instance.pSetEventStr(eventName);
 		// Echoes each event to the Unity console in green for debugging.
-		Debug.Log("<color=green><b>Flurry event:</b> " + s + "</color>");
+		Debug.Log("<color=green><b>Flurry event:</b> " + eventName + "</color>");
 	}
 	public void StringKeyEvent(string key, string val)
 	{
@@ -35,9 +35,9 @@ public class FlurryEvents : MonoBehaviour
 		Debug.Log("<color=green><b>Flurry event:</b> " + key + ", " +  val + "</color>");
 	}
 
-    public void StringKeyValueEvent(string s , string key, string val)
+    public void StringKeyValueEvent(string eventName , string key, string val)
     {
-        LANRIDORFlurry.Instance.pSetEventNameKeyVal(s, key, val);
-        Debug.Log("<color=green><b>Flurry event:</b> " + s + ", " + key + ", " + val + "</color>");
+        LANRIDORFlurry.Instance.pSetEventNameKeyVal(eventName, key, val);
+        Debug.Log("<color=green><b>Flurry event:</b> " + eventName + ", " + key + ", " + val + "</color>");
     }
 }

@@ -325,9 +325,9 @@ public class Instrument : Ingridient, IUsable
             }
             // The item is spawned from the slot name before the entry is removed. The
             // visualization then drops the same index before syncing.
-            var pref = Instantiate(ItemsDB.Instance.GetIngridientItem(slots[slot]));
+            var item = Instantiate(ItemsDB.Instance.GetIngridientItem(slots[slot]));
             slots.RemoveAt(slot);
-            PlayerController.Instance.GiveItemToHands(pref.GetComponent<Ingridient>());
+            PlayerController.Instance.GiveItemToHands(item.GetComponent<Ingridient>());
 
             if (visualization != null)
             {
@@ -437,7 +437,7 @@ public class Instrument : Ingridient, IUsable
         isInWorkNow = false;
         // The result name is read before the slots are cleared, because it is derived from their
         // contents.
-        var rec = ItemsDB.Instance.GetIngridientNameByReceipt(slots, _name);
+        var resultName = ItemsDB.Instance.GetIngridientNameByReceipt(slots, _name);
 
         // The result goes to the player only if the hands are empty and the player is within 3
         // units. Otherwise it stays as the tool's only slot content.
@@ -447,26 +447,26 @@ public class Instrument : Ingridient, IUsable
             {
                 if (Vector3.Distance(transform.position, PlayerController.Instance.transform.position) < 3f)
                 {
-                    var pref = Instantiate(ItemsDB.Instance.GetIngridientItem(rec));
-                    PlayerController.Instance.GiveItemToHands(pref.GetComponent<Ingridient>());
+                    var item = Instantiate(ItemsDB.Instance.GetIngridientItem(resultName));
+                    PlayerController.Instance.GiveItemToHands(item.GetComponent<Ingridient>());
                     ClearIngridients();
                 }
                 else
                 {
                     ClearIngridients();
-                    AddIngridient(rec);
+                    AddIngridient(resultName);
                 }
             }
             else
             {
                 ClearIngridients();
-                AddIngridient(rec);
+                AddIngridient(resultName);
             }
         }
         else
         {
             ClearIngridients();
-            AddIngridient(rec);
+            AddIngridient(resultName);
 
             // Only results left inside the tool can burn, and the burn countdown starts now.
             burn = canBurn;

@@ -45,13 +45,13 @@ public class PlayerController : MonoBehaviour
 
         if(hit.collider != null)
         {
-            IUsable usbl = hit.transform.GetComponent<IUsable>();
-            if (usbl != null)
+            IUsable usable = hit.transform.GetComponent<IUsable>();
+            if (usable != null)
             {
-                currentUsable = usbl;
+                currentUsable = usable;
                 // The button is shown only when the target accepts what is currently held, which
                 // may be nothing.
-                useButton.SetActive(usbl.CanUse(itemInHand));
+                useButton.SetActive(usable.CanUse(itemInHand));
             }
             else
             {

@@ -46,8 +46,8 @@ public class RateAs : MonoBehaviour
 	string GetEmail()
 	{
 		string result = string.Empty;
-		string s = Application.companyName.ToLower().Trim().Replace(" ", string.Empty);
-		switch (s)
+		string companyName = Application.companyName.ToLower().Trim().Replace(" ", string.Empty);
+		switch (companyName)
 		{
 			case "mobilehero": result = "dev01@mail.example";
 				break;

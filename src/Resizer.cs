@@ -9,28 +9,28 @@ public class Resizer : MonoBehaviour
 	public GameObject[] btn;
 
 	public float w = 4f, h = 3f;
-	private float k = 1f;
+	private float referenceAspect = 1f;
 
-	private Vector3[] vbtn;
+	private Vector3[] startPositions;
 
-	private float cw;
-	private float ch;
-	private float ck;
+	private float screenWidth;
+	private float screenHeight;
+	private float screenAspect;
 
 	public void ResizeGUI()
 	{
-		k = w / h;
+		referenceAspect = w / h;
 
-		cw = Screen.width;
-		ch = Screen.height;
+		screenWidth = Screen.width;
+		screenHeight = Screen.height;
 
-		ck = cw / ch;
+		screenAspect = screenWidth / screenHeight;
 
 		for(int i = 0; i < btn.Length; i++)
 		{
 			// The x position scales by screenAspect / referenceAspect, e.g. 16:9 against 4:3 gives
 			// 1.78/1.33 = 1.33, so x moves outward by a third.
-			btn[i].transform.position = new Vector3(vbtn[i].x * ck / k, vbtn[i].y, vbtn[i].z);
+			btn[i].transform.position = new Vector3(startPositions[i].x * screenAspect / referenceAspect, startPositions[i].y, startPositions[i].z);
 		}
 
 	}
@@ -39,11 +39,11 @@ public class Resizer : MonoBehaviour
 	{
 		// Captures the starting positions once, so repeated resizes scale from the originals
 		// instead of compounding.
-		vbtn = new Vector3[btn.Length];
+		startPositions = new Vector3[btn.Length];
 
 		for(int i = 0; i< btn.Length; i++)
 		{
-			vbtn[i] = btn[i].transform.position;
+			startPositions[i] = btn[i].transform.position;
 		}
 		ResizeGUI();
 	}

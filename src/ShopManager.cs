@@ -178,8 +178,8 @@ public class ShopManager : MonoBehaviour {
 		for (int i = 0; i < this.items.Length; i++){ 
 			// The inspector flag is only the default for a missing key. Writing it back at once
 			// makes the key exist from then on.
-			int empty = this.items[i].isBought ? 1 : 0;
-			this.items[i].isBought = PlayerPrefs.GetInt("ItemBuyed" + i, empty) > 0;		
+			int boughtByDefault = this.items[i].isBought ? 1 : 0;
+			this.items[i].isBought = PlayerPrefs.GetInt("ItemBuyed" + i, boughtByDefault) > 0;		
 			PlayerPrefs.SetInt("ItemBuyed" + i, this.items[i].isBought ? 1 : 0);			
 
 			this.items[i].slot.Initialize(this, this.items[i].skinSprite, this.items[i].nameInShop, this.items[i].price);
@@ -193,8 +193,8 @@ public class ShopManager : MonoBehaviour {
 		}
 		// загрузка состояния тетрадей
 		for (int i = 0; i < this.receipts.Length; i++){
-			int empty = this.receipts[i].isBought ? 1 : 0;
-			this.receipts[i].isBought = PlayerPrefs.GetInt("receipt"+i, empty) > 0;		
+			int boughtByDefault = this.receipts[i].isBought ? 1 : 0;
+			this.receipts[i].isBought = PlayerPrefs.GetInt("receipt"+i, boughtByDefault) > 0;		
 			PlayerPrefs.SetInt("receipt"+i, this.receipts[i].isBought ? 1 : 0);	
 						
 			this.receipts[i].slot.Initialize(this, this.receipts[i].receiptSprite, this.receipts[i].nameInShop, this.receipts[i].cost, this.receipts[i].rewardForCook);

@@ -42,7 +42,7 @@ public class TestAds : MonoBehaviour
         if (balanceLoaded)
             loadingPanel.SetActive(false);
     }
-    void OnLoad(string id, bool succsess)
+    void OnLoad(string id, bool success)
     {
         // Results for other sheet ids are ignored.
         if (id == bookId)
@@ -52,12 +52,12 @@ public class TestAds : MonoBehaviour
             // answered.
             if (info != null)
             {
-                charText.text += succsess ? "Облако доступно\nЗагружены данные из <b>облака</b>\n" : "<color=red>Облако недоступно</color>\nЗагружены данные из <b>файла</b>\n";
+                charText.text += success ? "Облако доступно\nЗагружены данные из <b>облака</b>\n" : "<color=red>Облако недоступно</color>\nЗагружены данные из <b>файла</b>\n";
                 for (int i = 0; i < info.Length; i++)
                     charText.text += i.ToString() + " - " + info[i].name + " (" + info[i].age + ") <color=red>" + info[i].health + "</color>\n";
             }
             else
-                charText.text += succsess ? "Облако доступно\nДанных нет\n" : "<color=red>Облако недоступно</color>\nДанных в файле нет\n";
+                charText.text += success ? "Облако доступно\nДанных нет\n" : "<color=red>Облако недоступно</color>\nДанных в файле нет\n";
             balanceLoaded = true;
             // The panel closes here only if the ads callback already came. Otherwise OnAdsLoad
             // closes it.

@@ -9,21 +9,21 @@ namespace GURLs {
 		public GameObject[] menu;
 		public GameObject[] btns;
 		public GameObject privacyButton;
-		bool b;
+		bool anyMenuActive;
 
 		void Update ()
 		{
-			b = false;
+			anyMenuActive = false;
 			foreach (GameObject go in menu) {
 				// Null entries in menu are skipped, so destroyed menus count as hidden.
 				if (go != null && go.activeSelf) {
-					b = true;
+					anyMenuActive = true;
 				}
 			}
 
-			privacyButton.SetActive (b);
+			privacyButton.SetActive (anyMenuActive);
 			foreach (GameObject btn in btns) {
-				btn.SetActive(b);
+				btn.SetActive(anyMenuActive);
 			}
 		}
 	}
