@@ -82,10 +82,8 @@ public class IngridientCanvas : MonoBehaviour {
 
         if (autoScaleSlots)
         {
-            float offset = 5f;
             float width = grid.GetComponent<RectTransform>().rect.width;
             float height = grid.GetComponent<RectTransform>().rect.height;
-            float maxSlotSize = 90f;
 
             float size;
             // With more than three slots the divisor is always 2, so each cell is half the grid
